@@ -1,0 +1,41 @@
+using System.Collections.Generic;
+using AssemblyCSharp;
+using UnityEngine;
+
+public class CompositeInput : GameInput
+{
+    private readonly List<GameInput> inputs;
+
+
+    public CompositeInput(params GameInput[] inputs)
+    {
+        this.inputs = new List<GameInput>(inputs);
+    }
+
+    public Vector3 GetDirection()
+    {
+        var directions = new Vector3();
+        foreach (var input in inputs)
+        {
+            directions += input.GetDirection();
+        }
+        return directions;
+    }
+
+    public void reacalibreate()
+    {
+        foreach (var input in inputs)
+        {
+            input.reacalibreate();
+        }
+    }
+
+    public void update()
+    {
+        foreach (var input in inputs)
+        {
+            input.update();
+        }
+    }
+
+}
