@@ -12,6 +12,7 @@ namespace UnityEngine
 		public static readonly List<System.Action> Levels = new List<System.Action>();
 		internal static readonly List<Coroutine> routines = new List<Coroutine>();
 		internal static readonly Dictionary<GameObject, double> doomed = new Dictionary<GameObject, double>();
+		static readonly List<GameObject> clicked = new List<GameObject>();
 		internal static bool building;
 		internal static double now, fixedNow, clock;
 		internal static int frame, pendingLevel = -1;
@@ -75,7 +76,10 @@ namespace UnityEngine
 						act(b);
 		}
 
-		// One frame of 1/60 s of scaled time: Start, FixedUpdate steps, Update, coroutines, destroys, a level load.
+		// A tap or mouse click on the object: OnMouseDown in the next frame, after Start and FixedUpdate, as in Unity.
+		public static void Click(GameObject obj) => clicked.Add(obj);
+
+		// One frame of 1/60 s of scaled time: Start, FixedUpdate steps, clicks, Update, coroutines, destroys, a level load.
 		public static void Step()
 		{
 			frame++;
@@ -93,6 +97,9 @@ namespace UnityEngine
 			}
 			Time.time = (float)(clock = now);
 			Time.deltaTime = delta;
+			foreach (GameObject g in clicked.Where(g => g.inScene && g.activeInHierarchy).ToList())
+				g.SendMessage("OnMouseDown");
+			clicked.Clear();
 			Each(b => b.started, b => b.Send("Update"));
 			foreach (Coroutine c in routines.ToArray())
 				if (!c.done && c.frame < frame && now + Epsilon >= c.wake)
