@@ -152,6 +152,13 @@ public class JobTests : SceneTest
 	}
 
 	[Fact]
+	public void FloorScrollFollowsTheCamera()
+	{
+		Play(4, "frames 1", "tilt 0 0 0.5", "frames 10");
+		Assert.NotEqual(0, Get<MeshRenderer>("Floor").material.mainTextureOffset.x);
+	}
+
+	[Fact]
 	public void LavamanAndRunnerAnimate()
 	{
 		Play(1, "frames 1", "call Lavaman inMove", "frames 6");

@@ -35,7 +35,7 @@ public class UVMaterial : MonoBehaviour
 	protected void Update ()
 	{
 		if (Camera.main.transform.position != oldCamPos) {
-			if (textureToAnimate != null) {
+			if (textureToAnimateArr != null) {
 				if (uvOffset.x >= 1.0f) {
 					uvOffset.x = 0f;
 				}
