@@ -85,6 +85,18 @@ public class RuleTests : SceneTest
 	}
 
 	[Fact]
+	public void VerticalSwipesAreShownAndARightSwipeStillChangesLane()
+	{
+		Play(1, "frames 1", "touch Began 400 240", "frames 1", "touch Moved 400 300", "frames 2");
+		Assert.Equal("Up", Get<TextMesh>("SwipeText").text);
+		Run("touch Began 400 240", "frames 1", "touch Moved 400 180", "frames 2");
+		Assert.Equal("Down", Get<TextMesh>("SwipeText").text);
+		Run("touch Began 400 240", "frames 1", "touch Moved 480 240", "frames 60");
+		Assert.Equal(0.8f * 50 / 3f / 3, Obj("Player").transform.position.x, 3);
+		Assert.DoesNotContain("Exception", Output.ToString());
+	}
+
+	[Fact]
 	public void BackgroundWrapsBackWhenTheCameraGoesBack()
 	{
 		Play(1, "frames 1");

@@ -21,8 +21,8 @@ public class MoveSc : MonoBehaviour {
 		InputTouchSc.SwipeRight += SwipeMoveRight;
 		InputTouchSc.SwipeLeft += SwipeMoveLeft;
 
-		InputTouchSc.SwipeRight += SwipeMoveUp;
-		InputTouchSc.SwipeLeft += SwipeMoveDown;
+		InputTouchSc.SwipeUp += SwipeMoveUp;
+		InputTouchSc.SwipeDown += SwipeMoveDown;
 
 		InputTouchSc.RightHalf += HalfMoveRight;
 		InputTouchSc.LeftHalf += HalfMoveLeft;
@@ -31,8 +31,8 @@ public class MoveSc : MonoBehaviour {
 	void OnDisable() {
 		InputTouchSc.SwipeRight -= SwipeMoveRight;
 		InputTouchSc.SwipeLeft -= SwipeMoveLeft;
-		InputTouchSc.SwipeRight -= SwipeMoveUp;
-		InputTouchSc.SwipeLeft -= SwipeMoveDown;
+		InputTouchSc.SwipeUp -= SwipeMoveUp;
+		InputTouchSc.SwipeDown -= SwipeMoveDown;
 		InputTouchSc.RightHalf -= HalfMoveRight;
 		InputTouchSc.LeftHalf -= HalfMoveLeft;
 	}
