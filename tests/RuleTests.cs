@@ -31,6 +31,11 @@ public class RuleTests : SceneTest
 	public void ATapTooFarOnlyHealsAndANearOneIsGood()
 	{
 		GameManager manager = StartNotes();
+		manager.obs_1.ObstaclesProbabilty[0] = 1;
+		foreach (ObstcaleGenerator other in new[] { manager.obs_2, manager.obs_3 }) {
+			other.ObstaclesProbabilty[0] = 0;
+			other.ObstaclesProbabilty[1] = 1;
+		}
 		Until(() => FirstNote()?.isActive == true);
 		ObjBehave note = FirstNote();
 		float health = manager.health;
@@ -106,6 +111,22 @@ public class RuleTests : SceneTest
 		Run("frames 2");
 		Assert.Equal(x - 60, last.transform.position.x, 0);
 		Assert.True(last.GetComponent<ObjectBehaviour>().isUpdated);
+	}
+
+	[Fact]
+	public void BackgroundRunningForwardWrapsBehindTheCameraAhead()
+	{
+		Engine.Load(1);
+		BGGenerator2D3D background = Get<BGGenerator2D3D>("Background");
+		background.movingDirection = BGGenerator2D3D.MovingDirection.runForward;
+		background.direction = BGGenerator2D3D.PlayerDirection.up;
+		background.zOffset = 10;
+		Run("frames 1");
+		Assert.Equal(9, background.BG[1].transform.position.z, 3);
+		Camera.main.transform.position = new Vector3(0, 0, 1);
+		Run("frames 2");
+		Assert.Equal(29, background.BG[0].transform.position.z, 3);
+		Assert.Equal(9, background.BG[1].transform.position.z, 3);
 	}
 
 	[Fact]
