@@ -63,14 +63,14 @@ namespace UnityEngine
 
 		public Vector3 ScreenToWorldPoint(Vector3 position)
 		{
-			Vector3 v = new Vector3(position.x / Screen.width - 0.5f, position.y / Screen.height - 0.5f, 0);
-			return transform.position + transform.rotation * new Vector3(v.x * View.x, v.y * View.y, position.z);
+			Vector3 view = View;
+			return transform.position + transform.rotation * new Vector3((position.x / Screen.width - 0.5f) * view.x, (position.y / Screen.height - 0.5f) * view.y, position.z);
 		}
 
 		public Vector3 WorldToViewportPoint(Vector3 position)
 		{
-			Vector3 v = Quaternion.Inverse(transform.rotation) * (position - transform.position);
-			return new Vector3(v.x / View.x + 0.5f, v.y / View.y + 0.5f, v.z);
+			Vector3 v = Quaternion.Inverse(transform.rotation) * (position - transform.position), view = View;
+			return new Vector3(v.x / view.x + 0.5f, v.y / view.y + 0.5f, v.z);
 		}
 	}
 

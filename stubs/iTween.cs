@@ -38,9 +38,10 @@ public class iTween : MonoBehaviour
 	{
 		elapsed += Time.deltaTime;
 		Vector3 value = Vector3.Lerp(from, to, elapsed / duration);
-		if (kind == Kind.Fade)
-			renderer.material.color = new Color(renderer.material.color.r, renderer.material.color.g, renderer.material.color.b, value.x);
-		else if (kind == Kind.Scale)
+		if (kind == Kind.Fade) {
+			Material material = renderer.material;
+			material.color = new Color(material.color.r, material.color.g, material.color.b, value.x);
+		} else if (kind == Kind.Scale)
 			transform.localScale = value;
 		else
 			transform.position = value;

@@ -109,9 +109,10 @@ public class JobTests : SceneTest
 	[Fact]
 	public void GesturesAreShownInTheTexts()
 	{
-		Play(1, "frames 1", "touch Began 400 240", "frames 1", "touch Moved 300 240", "frames 2");
+		Play(1, "frames 1");
+		Swipe(300, 240);
 		Assert.Equal("Left", Get<TextMesh>("SwipeText").text);
-		Run("touch Began 400 240", "frames 1", "touch Moved 480 250", "frames 2");
+		Swipe(480, 250);
 		Assert.Equal("Right", Get<TextMesh>("SwipeText").text);
 		Play(2, "frames 1", "touch Stationary 100 240", "frames 2");
 		Assert.Equal("Left", Get<TextMesh>("HalfText").text);

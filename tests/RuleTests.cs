@@ -85,18 +85,21 @@ public class RuleTests : SceneTest
 	{
 		Play(1, "frames 1", "key LeftArrow", "frames 1", "key LeftArrow", "frames 60");
 		Assert.Equal(-0.8f * 50 / 3f / 3, Obj("Player").transform.position.x, 3);
-		Run("touch Began 400 240", "frames 1", "touch Moved 600 240", "frames 1", "touch Began 400 240", "frames 1", "touch Moved 600 240", "frames 1", "key RightArrow", "frames 90");
+		Swipe(600, 240, 1);
+		Swipe(600, 240, 1);
+		Run("key RightArrow", "frames 90");
 		Assert.Equal(0.8f * 50 / 3f / 3, Obj("Player").transform.position.x, 3);
 	}
 
 	[Fact]
 	public void VerticalSwipesAreShownAndARightSwipeStillChangesLane()
 	{
-		Play(1, "frames 1", "touch Began 400 240", "frames 1", "touch Moved 400 300", "frames 2");
+		Play(1, "frames 1");
+		Swipe(400, 300);
 		Assert.Equal("Up", Get<TextMesh>("SwipeText").text);
-		Run("touch Began 400 240", "frames 1", "touch Moved 400 180", "frames 2");
+		Swipe(400, 180);
 		Assert.Equal("Down", Get<TextMesh>("SwipeText").text);
-		Run("touch Began 400 240", "frames 1", "touch Moved 480 240", "frames 60");
+		Swipe(480, 240, 60);
 		Assert.Equal(0.8f * 50 / 3f / 3, Obj("Player").transform.position.x, 3);
 		Assert.DoesNotContain("Exception", Output.ToString());
 	}
@@ -116,8 +119,7 @@ public class RuleTests : SceneTest
 	[Fact]
 	public void BackgroundRunningForwardWrapsBehindTheCameraAhead()
 	{
-		Engine.Load(1);
-		BGGenerator2D3D background = Get<BGGenerator2D3D>("Background");
+		BGGenerator2D3D background = UnstartedBackground();
 		background.movingDirection = BGGenerator2D3D.MovingDirection.runForward;
 		background.direction = BGGenerator2D3D.PlayerDirection.up;
 		background.zOffset = 10;
@@ -132,8 +134,7 @@ public class RuleTests : SceneTest
 	[Fact]
 	public void BackgroundTilesOn3DCollidersVerticallyOrResizedToTheScreen()
 	{
-		Engine.Load(1);
-		BGGenerator2D3D background = Get<BGGenerator2D3D>("Background");
+		BGGenerator2D3D background = UnstartedBackground();
 		background.Gametype = BGGenerator2D3D.TypeOfGame.game3D;
 		background.movingDirection = BGGenerator2D3D.MovingDirection.Vertical;
 		background.BGSprite.AddComponent<Collider>().size = new Vector3(8, 6, 1);
@@ -141,8 +142,7 @@ public class RuleTests : SceneTest
 		Run("frames 1");
 		Assert.Equal(6, background.BG[1].transform.position.y - background.BG[0].transform.position.y, 3);
 
-		Engine.Load(1);
-		background = Get<BGGenerator2D3D>("Background");
+		background = UnstartedBackground();
 		background.needResize = true;
 		Run("frames 1");
 		Assert.Equal(50 / 3f / 20, background.BG[0].transform.localScale.x, 3);
@@ -158,5 +158,12 @@ public class RuleTests : SceneTest
 		Assert.True(lavaman.onAir);
 		Run("call Lavaman croch 0.05", "frames 30");
 		Assert.Equal("crouch1", lavaman.Player.sprite.name);
+	}
+
+	// The runner's background before its Start, for a test to set as its Inspector would.
+	static BGGenerator2D3D UnstartedBackground()
+	{
+		Engine.Load(1);
+		return Get<BGGenerator2D3D>("Background");
 	}
 }

@@ -32,6 +32,12 @@ public abstract class SceneTest
 			Program.Run(command);
 	}
 
+	// A swipe from the screen's centre to (x, y) within a frame, then that many frames.
+	protected static void Swipe(int x, int y, int frames = 2)
+	{
+		Run("touch Began 400 240", "frames 1", "touch Moved " + x + " " + y, "frames " + frames);
+	}
+
 	protected static GameObject Obj(string name) => Program.Find(name, false);
 	protected static T Get<T>(string name) where T : Component => Obj(name).GetComponent<T>();
 
