@@ -28,7 +28,8 @@ public static class Levels
 		GameManager manager = Go("GameManager", 0, 0, "GameManager").AddComponent<GameManager>();
 		manager.start = Go("Start", 0, 1).AddComponent<Button>();
 		manager.title = Go("Title", 0, 3).AddComponent<Button>();
-		manager.Pause = Go("Pause", 7, 4).AddComponent<Button>();
+		manager.Pause = Go("Pause", 7, 6).AddComponent<Button>();
+		manager.PauseTo = new Vector3(7, 4, 0);
 		manager.resume = Go("Resume", 0, 0).AddComponent<Button>();
 		manager.LoseWindow = Go("LoseWindow", 0, 0);
 		manager.Fire = Go("Fire", -7, -4);

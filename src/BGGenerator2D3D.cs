@@ -293,6 +293,17 @@ public class BGGenerator2D3D : MonoBehaviour
 
 
 			}
+			else if (movingDirection == MovingDirection.runForward)
+			{
+				if (currentPostion.z - PreviousPostion.z > 0)
+				{
+					direction = PlayerDirection.up;
+				}
+				else if (currentPostion.z - PreviousPostion.z < 0)
+				{
+					direction = PlayerDirection.down;
+				}
+			}
 		
 	}
 

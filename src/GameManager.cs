@@ -158,7 +158,7 @@ public class GameManager : MonoBehaviour
     {
         if (var != to)
         {
-	        var = Vector3.MoveTowards(var, to, Time.deltaTime * speed);  
+	        var = Vector3.MoveTowards(var, to, speed);  
         }
         return var;
     }

@@ -23,6 +23,8 @@ public class InputTests
 		accelerometer.reacalibreate();
 		Input.acceleration = new Vector3(0.5f, 0.2f, -0.9f);
 		Assert.Equal(new Vector3(0.2f, 0, 0), accelerometer.GetDirection());
+		accelerometer.reacalibreate();
+		Assert.Equal(Vector3.zero, accelerometer.GetDirection());
 	}
 
 	[Fact]

@@ -70,6 +70,10 @@ public class JobTests : SceneTest
 		Run("click Resume", "frames 1");
 		Assert.False(Obj("Resume").activeSelf);
 		Assert.Equal(1, Time.timeScale);
+		Run("frames 100");
+		GameManager manager = Get<GameManager>("GameManager");
+		Assert.Equal(manager.startTO, Obj("Start").transform.position);
+		Assert.Equal(manager.PauseTo, Obj("Pause").transform.position);
 	}
 
 	[Fact]

@@ -28,7 +28,7 @@ public class RuleTests : SceneTest
 	}
 
 	[Fact]
-	public void ATapTooFarOnlyHealsAndANearOneIsGood()
+	public void ATapTooFarIsIgnoredAndANearOneIsGood()
 	{
 		GameManager manager = StartNotes();
 		manager.obs_1.ObstaclesProbabilty[0] = 1;
@@ -40,7 +40,7 @@ public class RuleTests : SceneTest
 		ObjBehave note = FirstNote();
 		float health = manager.health;
 		Run("click Note(Clone)", "frames 1");
-		Assert.Equal(health + 7.9f, manager.health, 1);
+		Assert.Equal(health - 0.1f, manager.health, 1);
 		Assert.True(note.isActive && note.renderer.enabled);
 		Until(() => Height(note) < 1.1f && FirstNote() == note);
 		Run("click Note(Clone)", "frames 1");
@@ -121,7 +121,6 @@ public class RuleTests : SceneTest
 	{
 		BGGenerator2D3D background = UnstartedBackground();
 		background.movingDirection = BGGenerator2D3D.MovingDirection.runForward;
-		background.direction = BGGenerator2D3D.PlayerDirection.up;
 		background.zOffset = 10;
 		Run("frames 1");
 		Assert.Equal(9, background.BG[1].transform.position.z, 3);

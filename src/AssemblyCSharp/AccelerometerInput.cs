@@ -18,7 +18,7 @@ namespace AssemblyCSharp
 
 		public void reacalibreate()
 		{
-			calibration = GetDirection();
+			calibration = Input.acceleration;
 		}
 
 		public void update()

@@ -52,9 +52,9 @@ public class ObjBehave : MonoBehaviour
 	void OnMouseDown()
 	{
 		if (isActive) {
-			gameManager.Addhealth (8.0f);
 			float RadiusR = Mathf.Abs (this.gameObject.transform.position.y - target.transform.position.y);
 			if (RadiusR < 1.2f) {
+				gameManager.Addhealth (8.0f);
 				if (Perfect != null) {
 					if (RadiusR < 0.2f && RadiusR > -0.2f) {
 						AppearScore = (GameObject)Instantiate (Perfect, this.gameObject.transform.position, Quaternion.identity);
