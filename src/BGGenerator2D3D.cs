@@ -46,8 +46,8 @@ public class BGGenerator2D3D : MonoBehaviour
 	float widthRel;
 	float heightRel;
 
-	Vector3 currentPostion;
-	Vector3 PreviousPostion;
+	Vector3 currentPosition;
+	Vector3 PreviousPosition;
 	public PlayerDirection direction;
 	Vector3 size;
 
@@ -70,7 +70,7 @@ public class BGGenerator2D3D : MonoBehaviour
 			ParallexBG = Generate(ParalexBGSprite,numberOfBG,movingDirection).ToArray();
 		}
 		MainCamera = GameObject.FindGameObjectWithTag("MainCamera");
-		PreviousPostion = MainCamera.transform.position;
+		PreviousPosition = MainCamera.transform.position;
 	}
 
 	void FixedUpdate()
@@ -84,7 +84,7 @@ public class BGGenerator2D3D : MonoBehaviour
 			Debug.Log("dd");
 			LoopObj(ParallexBG,direction,movingDirection,speedOfParallexBG);
 		}
-		PreviousPostion = currentPostion;
+		PreviousPosition = currentPosition;
 	}
 
 	System.Collections.Generic.List<GameObject> Generate(GameObject obj , int numberOfTiles , MovingDirection movingDirection)
@@ -267,14 +267,14 @@ public class BGGenerator2D3D : MonoBehaviour
 				return;
 			}
 
-			currentPostion = MainCamera.transform.position;
+			currentPosition = MainCamera.transform.position;
 			if (movingDirection == MovingDirection.Horizontal)
 			{
-				if (currentPostion.x - PreviousPostion.x > 0)
+				if (currentPosition.x - PreviousPosition.x > 0)
 				{
 					direction = PlayerDirection.forward;
 				}
-				else if (currentPostion.x - PreviousPostion.x < 0)
+				else if (currentPosition.x - PreviousPosition.x < 0)
 				{
 					direction = PlayerDirection.backward;
 				}
@@ -282,11 +282,11 @@ public class BGGenerator2D3D : MonoBehaviour
 			else if (movingDirection == MovingDirection.Vertical)
 			{
 
-				if (currentPostion.y - PreviousPostion.y > 0)
+				if (currentPosition.y - PreviousPosition.y > 0)
 				{
 					direction = PlayerDirection.down;
 				}
-				else if (currentPostion.y - PreviousPostion.y < 0)
+				else if (currentPosition.y - PreviousPosition.y < 0)
 				{
 					direction = PlayerDirection.up;
 				}
@@ -295,11 +295,11 @@ public class BGGenerator2D3D : MonoBehaviour
 			}
 			else if (movingDirection == MovingDirection.runForward)
 			{
-				if (currentPostion.z - PreviousPostion.z > 0)
+				if (currentPosition.z - PreviousPosition.z > 0)
 				{
 					direction = PlayerDirection.up;
 				}
-				else if (currentPostion.z - PreviousPostion.z < 0)
+				else if (currentPosition.z - PreviousPosition.z < 0)
 				{
 					direction = PlayerDirection.down;
 				}

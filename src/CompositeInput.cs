@@ -22,11 +22,11 @@ public class CompositeInput : GameInput
         return directions;
     }
 
-    public void reacalibreate()
+    public void recalibrate()
     {
         foreach (var input in inputs)
         {
-            input.reacalibreate();
+            input.recalibrate();
         }
     }
 

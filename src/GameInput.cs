@@ -23,7 +23,7 @@ public interface GameInput {
 	 */
 	Vector3 GetDirection ();
 	
-	void reacalibreate();
+	void recalibrate();
 	
 	void update();
 }

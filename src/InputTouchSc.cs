@@ -38,7 +38,7 @@ public class InputTouchSc : MonoBehaviour
 
 
     private Vector2 fingerPosition;
-    private float fingerStratTime;
+    private float fingerStartTime;
     private bool isSwipe;
     private float minSwipeDistance = 50f, maxSwipeTime = 0.5f;
 
@@ -78,7 +78,7 @@ public class InputTouchSc : MonoBehaviour
 					{
 					case TouchPhase.Began:
 						fingerPosition = touch.position;
-						fingerStratTime = Time.time;
+						fingerStartTime = Time.time;
 						isSwipe = true;
 						break;
 					case TouchPhase.Stationary:					
@@ -92,21 +92,21 @@ public class InputTouchSc : MonoBehaviour
 						swipeDirection = SwipeDirection.None;
 						break;
 					case TouchPhase.Moved:
-						float gestuteTime = Time.time - fingerStratTime;
-						float gestuteDist = (touch.position - fingerPosition).magnitude;
+						float gestureTime = Time.time - fingerStartTime;
+						float gestureDist = (touch.position - fingerPosition).magnitude;
 						
 
-						if (isSwipe && gestuteDist > minSwipeDistance && gestuteTime < maxSwipeTime)
+						if (isSwipe && gestureDist > minSwipeDistance && gestureTime < maxSwipeTime)
 						{
 							Vector2 direction = touch.position - fingerPosition;
-							Vector2 swipType = Vector2.zero;
+							Vector2 swipeType = Vector2.zero;
 
 							if (Mathf.Abs(direction.x) > Mathf.Abs(direction.y))
 							{
-								swipType = Vector2.right * Mathf.Sign(direction.x);
-								if (swipType.x != 0)
+								swipeType = Vector2.right * Mathf.Sign(direction.x);
+								if (swipeType.x != 0)
 								{
-									if (swipType.x > 0)
+									if (swipeType.x > 0)
 									{
 										swipeDirection = SwipeDirection.Right;
 										SwipeRight.Invoke();
@@ -121,10 +121,10 @@ public class InputTouchSc : MonoBehaviour
 							}
 							else
 							{
-								swipType = Vector2.up * Mathf.Sign(direction.y);
-								if (swipType.y != 0)
+								swipeType = Vector2.up * Mathf.Sign(direction.y);
+								if (swipeType.y != 0)
 								{
-									if (swipType.y > 0)
+									if (swipeType.y > 0)
 									{
 										swipeDirection = SwipeDirection.Up;
 										SwipeUp.Invoke();

@@ -10,7 +10,7 @@ public class KeyboardInput : GameInput
         return new Vector3(-z, 0, x);
     }
 
-    public void reacalibreate()
+    public void recalibrate()
     {
         
     }

@@ -28,7 +28,7 @@ public class LowPassAccelerometerInput2 : GameInput
         return lowPassValue * multiplier;
     }
 
-    public void reacalibreate()
+    public void recalibrate()
     {
     }
 

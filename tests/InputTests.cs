@@ -20,10 +20,10 @@ public class InputTests
 		Assert.Equal(new Vector3(1, -1, 0.5f), accelerometer.GetDirection());
 
 		Input.acceleration = new Vector3(0.3f, 0.2f, -0.9f);
-		accelerometer.reacalibreate();
+		accelerometer.recalibrate();
 		Input.acceleration = new Vector3(0.5f, 0.2f, -0.9f);
 		Assert.Equal(new Vector3(0.2f, 0, 0), accelerometer.GetDirection());
-		accelerometer.reacalibreate();
+		accelerometer.recalibrate();
 		Assert.Equal(Vector3.zero, accelerometer.GetDirection());
 	}
 

@@ -16,7 +16,7 @@ namespace AssemblyCSharp
 			return new Vector3(accelerated.x, accelerated.y, accelerated.z);
 		}
 
-		public void reacalibreate()
+		public void recalibrate()
 		{
 			calibration = Input.acceleration;
 		}

@@ -54,10 +54,10 @@ public class MoveSc : MonoBehaviour {
 		switch (inputSc.typeOfControl) {
 			case InputTouchSc.TypeOfControl.Swipe:
 				if (Input.GetKeyDown(KeyCode.RightArrow)) {
-					changWay(1);
+					changeWay(1);
 				}
 				if (Input.GetKeyDown(KeyCode.LeftArrow)) {
-					changWay(-1);
+					changeWay(-1);
 				}
 				float step = speed * Time.deltaTime; // calculate distance to move
 				transform.position = Vector3.MoveTowards(transform.position, new Vector3(Xpos[index],
@@ -73,7 +73,7 @@ public class MoveSc : MonoBehaviour {
 		}
 	}
 
-	private void changWay(int num) {
+	private void changeWay(int num) {
 		if ((index + num >= 0) && (index + num <= Xpos.Length - 1)) {
 			index = index + num;
 		}
@@ -89,11 +89,11 @@ public class MoveSc : MonoBehaviour {
 	}
 
 	private void SwipeMoveRight() {
-		changWay(1);
+		changeWay(1);
 	}
 
 	private void SwipeMoveLeft() {
-		changWay(-1);
+		changeWay(-1);
 	}
 
 	private void HalfMoveRight() {
