@@ -309,8 +309,7 @@ public class BGGenerator2D3D : MonoBehaviour
 
 	GameObject ObjInst(GameObject obj, Vector2 Position)
 	{
-		GameObject newObj = Instantiate(obj, Position, Quaternion.identity) as GameObject;
-		return newObj;
+		return Instantiate(obj, Position, Quaternion.identity) as GameObject;
 	}
 
 	void UpdateObjectStatus(GameObject Obj)

@@ -59,7 +59,7 @@ public class GameManager : MonoBehaviour
         tempscaleY = Fire.transform.localScale.y;
         tempscaleZ = Fire.transform.localScale.z;
         LoseWindow.SetActive(false);
-        resume.transform.gameObject.SetActive(false);
+        resume.gameObject.SetActive(false);
         tempStartPos = start.transform.position;
         tempPausePos = Pause.transform.position;
         temptitlePos = title.transform.position;
@@ -84,14 +84,14 @@ public class GameManager : MonoBehaviour
         if (Pause.IsPressed)
         {
             Pause.IsPressed = false;
-            resume.transform.gameObject.SetActive(true);
+            resume.gameObject.SetActive(true);
             Time.timeScale = 0;
             StartGame = false;
         }
         if (resume.IsPressed)
         {
             resume.IsPressed = false;
-            resume.transform.gameObject.SetActive(false);
+            resume.gameObject.SetActive(false);
             Time.timeScale = 1;
             StartGame = true;
         }
@@ -107,20 +107,20 @@ public class GameManager : MonoBehaviour
             StartGame = true;
         }
 
-        if (startMove && start.transform.gameObject.transform.position != startTO)
+        if (startMove && start.transform.position != startTO)
         {
-            start.transform.gameObject.transform.position = Vector3To(start.transform.gameObject.transform.position, startTO, Time.deltaTime * StartSpeed);
+            start.transform.position = Vector3To(start.transform.position, startTO, Time.deltaTime * StartSpeed);
         }
         else { startMove = false; }
 
-        if (titleMove && title.transform.gameObject.transform.position != titleTo)
+        if (titleMove && title.transform.position != titleTo)
         {
-            title.transform.gameObject.transform.position = Vector3To(title.transform.gameObject.transform.position, titleTo, Time.deltaTime * StartSpeed);
+            title.transform.position = Vector3To(title.transform.position, titleTo, Time.deltaTime * StartSpeed);
         }
         else { titleMove  = false; }
-        if (pauseMove && Pause.transform.gameObject.transform.position != PauseTo)
+        if (pauseMove && Pause.transform.position != PauseTo)
         {
-            Pause.transform.gameObject.transform.position = Vector3To(Pause.transform.gameObject.transform.position , PauseTo, Time.deltaTime * StartSpeed);
+            Pause.transform.position = Vector3To(Pause.transform.position , PauseTo, Time.deltaTime * StartSpeed);
         }
         else { pauseMove = false; }
 

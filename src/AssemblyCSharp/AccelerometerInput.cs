@@ -13,7 +13,7 @@ namespace AssemblyCSharp
 			accelerated.x = Mathf.Clamp(accelerated.x, -1, 1);
 			accelerated.y = Mathf.Clamp(accelerated.y, -1, 1);
 			accelerated.z = Mathf.Clamp(accelerated.z, -1, 1);
-			return new Vector3(accelerated.x, accelerated.y, accelerated.z);
+			return accelerated;
 		}
 
 		public void recalibrate()

@@ -67,8 +67,7 @@ public class MoveSc : MonoBehaviour {
 			case InputTouchSc.TypeOfControl.Half:
 				break;
 			case InputTouchSc.TypeOfControl.Gyro:
-				float Axis = inputSc.gyroscope.x;
-				transform.Translate(Vector3.right * Axis * Time.deltaTime * speed);
+				transform.Translate(Vector3.right * inputSc.gyroscope.x * Time.deltaTime * speed);
 				break;
 		}
 	}

@@ -40,7 +40,7 @@ public class SoundManager : MonoBehaviour
 	{
 		if(s == 0)
 		{
-			AudioListener.volume = (float)0.2 ;
+			AudioListener.volume = 0.2f ;
 		}
 
 		else
@@ -105,6 +105,6 @@ public class SoundManager : MonoBehaviour
 		}
 		public void instant(AudioSource sound)
 		{
-		AudioSource sound1 = Instantiate(sound) as AudioSource ;
+		Instantiate(sound);
 		}
 }
