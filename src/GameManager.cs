@@ -154,11 +154,11 @@ public class GameManager : MonoBehaviour
         health -= decrementRatio;
     }
 
-    Vector3 Vector3To(Vector3 var,Vector3 to,float speed)
+    Vector3 Vector3To(Vector3 var,Vector3 to,float step)
     {
         if (var != to)
         {
-	        var = Vector3.MoveTowards(var, to, speed);  
+	        var = Vector3.MoveTowards(var, to, step);  
         }
         return var;
     }
